@@ -89,7 +89,7 @@ public class cPitchManager : MonoBehaviour
 		if (cat == null)
 			return;
 		// The category name is compared ignoring case, but item IDs are compared exactly.
-		if( string.Compare(cat.Name, "Pitches", true) == 0 )
+		if( string.Compare(cat.Name, "Courts", true) == 0 )
 		{
 			int totalPitches = m_Pitches.Length;
 			for( int i = 0; i < totalPitches; i++ )

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class cObstacle : MonoBehaviour
+{
+	public GameObject m_CharacterInstance;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class cRunDifficulty
+{
+	public int m_NumberOfPasses = 8;
+	public int m_NumberOfRunners = 3;
+}
