@@ -11,7 +11,7 @@ namespace I2.Loc
 			{ "In Game UI/ContinuePass", "Intercepted! Continue the run?" },
 			{ "In Game UI/ContinueShooting", "Missed the shot! Continue the run?" },
 			{ "In Game UI/ContinueTime", "Out of time! Continue with [amount] more seconds?" },
-			{ "In Game UI/AdvertsDisable", "Disable adverts for [amount] coins" },
+			{ "In Game UI/AdvertsDisable", "Disable adverts: [amount]" },
 		};
 
 		public static string GetTranslation(string term)

@@ -60,7 +60,7 @@ namespace UnityEngine
 				bool engineType = type.Namespace == "UnityEngine" || type.Namespace == "TMPro";
 				foreach(FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if((field.Attributes & FieldAttributes.NotSerialized) == 0 && (field.IsPublic || engineType))
+					if(!field.IsDefined(typeof(NonSerializedAttribute), false) && (field.IsPublic || engineType))
 					{
 						field.SetValue(to, Remap(field.GetValue(from), map));
 					}
