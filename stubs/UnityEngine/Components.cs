@@ -159,13 +159,12 @@ namespace UnityEngine
 			{
 				return;
 			}
-			AnimationClip clip = m_Playing;
-			clip.Sample(transform, m_Time);
-			if(m_Time >= clip.length)
+			m_Time += deltaTime;
+			m_Playing.Sample(transform, m_Time);
+			if(m_Time >= m_Playing.length)
 			{
 				m_Playing = null;
 			}
-			m_Time += deltaTime;
 		}
 	}
 }

@@ -12,8 +12,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		private string m_Name;
 		[NonSerialized] internal bool m_bDestroyed;
+
+		public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
 		public static implicit operator bool(Object obj)
 		{
@@ -252,6 +254,7 @@ namespace UnityEngine
 	{
 		[NonSerialized] internal GameObject m_GameObject;
 
+		public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject.transform; } }
 
