@@ -105,11 +105,12 @@ public class JobTests
 		scene.m_Credits.gameObject.SetActive(true);
 		Assert.Equal(new Vector2(10.0f, 0.0f), credits.anchoredPosition);
 
-		credits.anchoredPosition = new Vector2(10.0f, 80.0f);
-		Host.RunFrame(0.9f);
-		Assert.Equal(0.0f, credits.anchoredPosition.y);
-
-		Host.RunFrame(0.2f);
+		for(int i = 0; i < 2; ++i)
+		{
+			credits.anchoredPosition = new Vector2(10.0f, 80.0f);
+			Host.RunFrame(0.6f);
+			Assert.Equal(0.0f, credits.anchoredPosition.y);
+		}
 		credits.anchoredPosition = new Vector2(10.0f, 80.0f);
 		Host.RunFrame(0.1f);
 		Assert.Equal(80.0f, credits.anchoredPosition.y);
