@@ -18,6 +18,7 @@ public static class cProgram
 		master.m_StoreManager.GiveItemForFreeIfNotOwned("character_gold_stars", "Run reward", false, false);
 		cScene.Reopen(scene.m_ContinueText);
 		cScene.Reopen(scene.m_CharacterUnlocked);
+		cScene.Reopen(scene.m_SuggestedPurchase);
 		cScene.Reopen(scene.m_EnableOnState);
 		for(int i = 0; i < 10; ++i)
 		{
