@@ -124,8 +124,6 @@ namespace UnityEngine
 		private AnimationClip m_Playing;
 		private float m_Time;
 
-		public bool isPlaying { get { return m_Playing != null; } }
-
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			m_Clips[newName] = clip;
