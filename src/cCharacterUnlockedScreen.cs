@@ -51,9 +51,9 @@ public class cCharacterUnlockedScreen : MonoBehaviour
 		// them.
 		GameObject animationTemplate = GameObject.Instantiate( cMasterManager.GetInstance().m_ObstaclesManager.m_AnimationTemplate );
 		animationTemplate.transform.SetParent(characterInstance.transform);
-		foreach(Transform templateBone in characterInstance.transform)
+		while(characterInstance.transform.GetChild(0) != animationTemplate.transform)
 		{
-			templateBone.SetParent(animationTemplate.transform);
+			characterInstance.transform.GetChild(0).SetParent(animationTemplate.transform);
 		}
 		
 		Transform characterInstanceTransform = characterInstance.transform;

@@ -59,9 +59,9 @@ public class cSuggestedPurchase : MonoBehaviour
 		// so the idle clip played below drives the prefab's bones.
 		GameObject animationTemplate = GameObject.Instantiate( cMasterManager.GetInstance().m_ObstaclesManager.m_AnimationTemplate );
 		animationTemplate.transform.SetParent(characterInstance.transform);
-		foreach(Transform templateBone in characterInstance.transform)
+		while(characterInstance.transform.GetChild(0) != animationTemplate.transform)
 		{
-			templateBone.SetParent(animationTemplate.transform);
+			characterInstance.transform.GetChild(0).SetParent(animationTemplate.transform);
 		}
 		
 		Transform characterInstanceTransform = characterInstance.transform;

@@ -79,7 +79,8 @@ public class JobTests
 		Assert.Equal(150.0f, character.localScale.x);
 		GameObject[] heads = character.GetComponent<cRandomiseHead>().m_Heads;
 		Assert.Equal(new bool[] { false, true, false }, System.Array.ConvertAll(heads, head => head.activeSelf));
-		Assert.NotNull(character.Find("AnimationTemplate(Clone)"));
+		Assert.Equal(1, character.childCount);
+		Assert.Equal(9, character.Find("AnimationTemplate(Clone)").childCount);
 	}
 
 	[Fact]
@@ -305,6 +306,8 @@ public class JobTests
 		Transform character = panel.m_CharacterPrefabContainer.GetChild(0);
 		Host.RunFrame(1.0f);
 		Assert.Equal(218.0f, character.localEulerAngles.y, 3);
+		Assert.Equal(1, character.childCount);
+		Assert.Equal(9, character.Find("AnimationTemplate(Clone)").childCount);
 		string itemId = null;
 		foreach(cCharacterManager.cCharacterItem item in Master.m_CharacterManager.m_Characters)
 		{
