@@ -40,7 +40,7 @@ public class cCharacterUnlockedScreen : MonoBehaviour
 			return;
 		}
 		
-		GameObject characterInstance = (GameObject)Instantiate( m_DisplayedItem.m_CharacterPrefab );
+		GameObject characterInstance = Instantiate( m_DisplayedItem.m_CharacterPrefab );
 		if(characterInstance == null)
 		{
 			gameObject.SetActive(false);

@@ -35,7 +35,7 @@ public class cParticlesManager : MonoBehaviour
 
         cMasterManager.GetInstance().m_ParticlesManager = this;
 
-        m_ConfettiInstance = (Instantiate(PFX_Confettti.gameObject) as GameObject).GetComponent<cParticle>();
+        m_ConfettiInstance = Instantiate(PFX_Confettti.gameObject).GetComponent<cParticle>();
         m_ConfettiInstance.transform.SetParent(transform);
         m_ConfettiInstance.Activate(false);
 
@@ -44,14 +44,14 @@ public class cParticlesManager : MonoBehaviour
 		{
             for(int j = 0; j < fireInstanceCount;j++)
             {
-                m_PlayerOnFireLevel[i,j] = (Instantiate(PFX_OnFireLevelPrefabs[i].gameObject) as GameObject).GetComponent<cParticle>();
+                m_PlayerOnFireLevel[i,j] = Instantiate(PFX_OnFireLevelPrefabs[i].gameObject).GetComponent<cParticle>();
                 m_PlayerOnFireLevel[i,j].transform.SetParent(transform);
                 m_PlayerOnFireLevel[i,j].Activate(false);
             }
 		}
         for (int i = 0; i < 4; i++)
         {
-            m_PlayerOnFireStationaryLevel[i] = (Instantiate(PFX_OnFireStationaryLevelPrefabs[i].gameObject) as GameObject).GetComponent<cParticle>();
+            m_PlayerOnFireStationaryLevel[i] = Instantiate(PFX_OnFireStationaryLevelPrefabs[i].gameObject).GetComponent<cParticle>();
             m_PlayerOnFireStationaryLevel[i].transform.SetParent(transform);
             m_PlayerOnFireStationaryLevel[i].Activate(false);
         }
@@ -107,7 +107,7 @@ public class cParticlesManager : MonoBehaviour
 
 		for (int i = 0; i < m_PlayerFootstepInstances.Length; i++)
 		{
-			m_PlayerFootstepInstances[i] = (Instantiate(footstepPrefab) as GameObject).GetComponent<cParticle>();
+			m_PlayerFootstepInstances[i] = Instantiate(footstepPrefab).GetComponent<cParticle>();
 			m_PlayerFootstepInstances[i].transform.SetParent(transform);
 			m_PlayerFootstepInstances[i].Activate(false);
 		}

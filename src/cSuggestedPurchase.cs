@@ -48,7 +48,7 @@ public class cSuggestedPurchase : MonoBehaviour
 			return;
 		}
 
-		GameObject characterInstance = (GameObject)Instantiate( m_DisplayedItem.m_CharacterPrefab );
+		GameObject characterInstance = Instantiate( m_DisplayedItem.m_CharacterPrefab );
 		if(characterInstance == null)
 		{
 			gameObject.SetActive(false);
