@@ -49,9 +49,7 @@ public class cPathManager : MonoBehaviour {
 		int totalLeft = 0;
 		for( int i = 0; i < numPasses; i++ )
 		{
-			// A true pathRight is stored below as ePathDirection.LEFT, so "right" here means the
-			// opposite enum value.
-			bool pathRight = Random.value > 0.5f;
+			bool pathLeft = Random.value > 0.5f;
 
 			if(m_ForceDirection == eForceDirection.NONE)
 			{
@@ -59,38 +57,37 @@ public class cPathManager : MonoBehaviour {
 			}
 			else if(m_ForceDirection == eForceDirection.FORCE_RIGHT)
 			{
-				// FORCE_RIGHT sets pathRight false, which ends up as ePathDirection.RIGHT.
-				pathRight = false;
+				pathLeft = false;
 			}
 			else // (m_ForceDirection == eForceDirection.FORCE_LEFT)
 			{
-				pathRight = true;
+				pathLeft = true;
 			}
 
 
-			if(pathRight)
+			if(pathLeft)
 			{
 				// Once a side leads by forceOffset (3), the step is flipped the other way. This
 				// caps drift even when a direction is forced.
-				if(totalRight >= forceOffset)
+				if(totalLeft >= forceOffset)
 				{
-					pathRight = false;	
+					pathLeft = false;	
 				}
 			}
 			else
 			{
-				if(totalLeft >= forceOffset)
+				if(totalRight >= forceOffset)
 				{
-					pathRight = true;	
+					pathLeft = true;	
 				}
 			}
 
 			// The two totals always move in opposite directions, so each one is a net balance, not
 			// a count.
-			totalRight += pathRight? 1 : -1;
-			totalLeft += !pathRight? 1 : -1;
+			totalLeft += pathLeft? 1 : -1;
+			totalRight += !pathLeft? 1 : -1;
 			sPathStepInfo info = new sPathStepInfo();
-			info.pathDirection = pathRight? ePathDirection.LEFT : ePathDirection.RIGHT;
+			info.pathDirection = pathLeft? ePathDirection.LEFT : ePathDirection.RIGHT;
 			info.spawnRunner = false;
 
 			m_CurrentPath.Add(info);
