@@ -127,7 +127,7 @@ public class cScene
 		particles.PFX_FootstepIce = MakeParticle("FootstepIce");
 		particles.PFX_OnFireLevelPrefabs = new cParticle[4];
 		particles.PFX_OnFireStationaryLevelPrefabs = new cParticle[4];
-		for(int i = 0; i < 4; ++i)
+		for(int i = 0; i < particles.PFX_OnFireLevelPrefabs.Length; ++i)
 		{
 			particles.PFX_OnFireLevelPrefabs[i] = MakeParticle("OnFire" + i);
 			particles.PFX_OnFireStationaryLevelPrefabs[i] = MakeParticle("OnFireStationary" + i);

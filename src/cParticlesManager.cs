@@ -49,7 +49,7 @@ public class cParticlesManager : MonoBehaviour
                 m_PlayerOnFireLevel[i,j].Activate(false);
             }
 		}
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < m_PlayerOnFireStationaryLevel.Length; i++)
         {
             m_PlayerOnFireStationaryLevel[i] = Instantiate(PFX_OnFireStationaryLevelPrefabs[i].gameObject).GetComponent<cParticle>();
             m_PlayerOnFireStationaryLevel[i].transform.SetParent(transform);
