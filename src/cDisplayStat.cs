@@ -156,9 +156,5 @@ public class cDisplayStat : MonoBehaviour, ITweakable
 		this.m_PointsPass = tweakablesManager.m_PointsPass;
 		this.m_PointsGoldShot = tweakablesManager.m_PointsGoldShot;
 		this.m_PointsGreenShot = tweakablesManager.m_PointsGreenShot;
-		// This and the next line assign the fields to themselves; only pass, gold and green points
-		// come from the tweakables manager.
-		this.m_PointsLevelComplete = m_PointsLevelComplete;
-		this.m_PointsTimeBonus = m_PointsTimeBonus;
 	}
 }
