@@ -6,7 +6,7 @@ using Soomla.Store;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test for each job of the first commit's scripts, through the start's scene.
+/// One test for each job of the game's scripts, through the start's scene.
 /// </summary>
 public class JobTests
 {
